@@ -1,0 +1,24 @@
+using System;
+using System.Net;
+using System.Xml.Serialization;
+using System.IO;
+
+namespace ppw
+{
+    public class Version
+    {
+        static XmlSerializer versionSerializer = new XmlSerializer(typeof(Version));
+
+        public string Number = string.Empty;
+        public string Link = string.Empty;
+
+        public static Version LoadContent()
+        {
+            WebClient client = new WebClient();
+            var xstream = client.OpenRead("https://updates.example/version.xml");
+            var xr = new StreamReader(xstream);
+            return (Version)versionSerializer.Deserialize(xstream);
+        }
+    }
+
+}
