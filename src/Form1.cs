@@ -30,7 +30,7 @@ namespace ppw
         private string BuildUrl()
         {
             var url = URL + "?CMP=" + CMP + "&USER=" + Username + "&PL=" + PL + "&LANG=" + LANG;
-            if (Start != "")
+            if (!string.IsNullOrEmpty(Start))
                 url = url + "&START=" + Start;
             return url;
         }
@@ -180,7 +180,7 @@ namespace ppw
                 frame.EvaluateScriptAsync(javascript);
 
 
-                if ((Password != string.Empty) && (Username != string.Empty))
+                if (!string.IsNullOrEmpty(Password) && !string.IsNullOrEmpty(Username))
                 {
                     SendKeys.Send(Password);
                     SendKeys.Send("{ENTER}");
@@ -335,7 +335,7 @@ namespace ppw
 
         public void LogVersion()
         {
-            var myuri = "https://updates.example/kontroll.php?";
+            var myuri = ReadSettingString("UPDATEURL") + "kontroll.php?";
             myuri = myuri + URL + "&CMP=" + CMP + "&USER=" + Username + "&PL=" + PL + "&LANG=" + LANG;
             var identity = WindowsIdentity.GetCurrent();
             var username = identity.Name;
@@ -344,7 +344,8 @@ namespace ppw
 
             try
             {
-                new StreamReader(new WebClient().OpenRead(myuri)).ReadToEnd();
+                using (var reader = new StreamReader(new WebClient().OpenRead(myuri)))
+                    reader.ReadToEnd();
             } catch
             {
 

@@ -15,9 +15,11 @@ namespace ppw
         public static Version LoadContent()
         {
             WebClient client = new WebClient();
-            var xstream = client.OpenRead("https://updates.example/version.xml");
-            var xr = new StreamReader(xstream);
-            return (Version)versionSerializer.Deserialize(xstream);
+            using (var xstream = client.OpenRead(System.Configuration.ConfigurationManager.AppSettings["UPDATEURL"] + "version.xml"))
+            {
+                var xr = new StreamReader(xstream);
+                return (Version)versionSerializer.Deserialize(xstream);
+            }
         }
     }
 
