@@ -158,58 +158,53 @@ namespace ppw.Tests
             }
         }
 
-        [Fact]
-        public void DownloadsAndStartsANewerInstaller()
+        // Runs Form1 while the update server offers the given version, then an older one again.
+        static void RunWithUpdate(string number, string link, Action<Form1, ChromiumWebBrowser> job, params string[] args)
         {
-            server.Number = "991231";
-            server.Link = Site + "files/Installer.exe";
-            File.Delete(Installer + ".log");
+            server.Number = number;
+            server.Link = Site + link;
+            lock (server.Requests)
+                server.Requests.Clear();
             try
             {
-                // No page, so no login attempt outlives the form that the update closes.
-                Run((form, browser) =>
-                {
-                    Assert.True(Pump(() => !form.Visible));
-                    Assert.True(Pump(() => File.Exists(Installer + ".log")));
-                }, "url=" + Site + "files/none");
+                Run(job, args);
             }
             finally
             {
                 server.Number = "000101";
             }
+        }
+
+        [Fact]
+        public void DownloadsAndStartsANewerInstaller()
+        {
+            File.Delete(Installer + ".log");
+            // No page, so no login attempt outlives the form that the update closes.
+            RunWithUpdate("991231", "files/Installer.exe", (form, browser) =>
+            {
+                Assert.True(Pump(() => !form.Visible));
+                Assert.True(Pump(() => File.Exists(Installer + ".log")));
+            }, "url=" + Site + "files/none");
         }
 
         [Fact]
         public void ABrokenUpdateLinkLeavesNoFileAndGoesOn()
         {
-            server.Number = "991231";
-            server.Link = Site + "files/missing.exe";
             File.Delete(Installer);
-            try
+            RunWithUpdate("991231", "files/missing.exe", (form, browser) =>
             {
-                Run((form, browser) =>
-                {
-                    Assert.True(Pump(() => Requested("/files/missing.exe")));
-                    Pump(() => false, 1);
-                    Assert.False(File.Exists(Installer));
-                    Assert.Empty(Application.OpenForms.OfType<frmProgress>());
-                    Assert.True(form.Visible);
-                });
-            }
-            finally
-            {
-                server.Number = "000101";
-            }
+                Assert.True(Pump(() => Requested("/files/missing.exe")));
+                Pump(() => false, 1);
+                Assert.False(File.Exists(Installer));
+                Assert.Empty(Application.OpenForms.OfType<frmProgress>());
+                Assert.True(form.Visible);
+            });
         }
 
         [Fact]
         public void ReportsItsUseAndStaysOnTheSameVersion()
         {
-            server.Number = "230331";
-            server.Link = Site + "files/Installer.exe";
-            lock (server.Requests)
-                server.Requests.Clear();
-            Run((form, browser) =>
+            RunWithUpdate("230331", "files/Installer.exe", (form, browser) =>
             {
                 Assert.True(Pump(() => Requested("/kontroll.php") && Requested("/version.xml")));
                 Pump(() => false, 1);
