@@ -59,10 +59,14 @@ namespace WebApp
                 }
                 else if (path.StartsWith("/files/"))
                 {
-                    var file = Path.Combine(Files, Path.GetFileName(path));
-                    body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
-                    context.Response.StatusCode = File.Exists(file) ? 200 : 404;
-                    context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + Path.GetFileName(file) + "\"");
+                    var name = Path.GetFileName(path);
+                    var file = Path.Combine(Files, name);
+                    body = new byte[0];
+                    if (File.Exists(file))
+                        body = File.ReadAllBytes(file);
+                    else
+                        context.Response.StatusCode = 404;
+                    context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + name + "\"");
                 }
                 body = body ?? Encoding.UTF8.GetBytes(html);
                 context.Response.ContentLength64 = body.Length;
