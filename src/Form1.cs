@@ -6,6 +6,7 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Security.Principal;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -29,9 +30,9 @@ namespace ppw
 
         private string BuildUrl()
         {
-            var url = URL + "?CMP=" + CMP + "&USER=" + Username + "&PL=" + PL + "&LANG=" + LANG;
+            var url = URL + "?CMP=" + WebUtility.UrlEncode(CMP) + "&USER=" + WebUtility.UrlEncode(Username) + "&PL=" + WebUtility.UrlEncode(PL) + "&LANG=" + WebUtility.UrlEncode(LANG);
             if (!string.IsNullOrEmpty(Start))
-                url = url + "&START=" + Start;
+                url = url + "&START=" + WebUtility.UrlEncode(Start);
             return url;
         }
 
@@ -108,7 +109,9 @@ namespace ppw
                     {
                         var html = taskHtml.Result;
                         int pos = html.IndexOf("data-id=\"11\"");
-                        string htmlpart = html.Substring(pos - 60, 60);
+                        if (pos < 0)
+                            return;
+                        string htmlpart = html.Substring(Math.Max(pos - 60, 0), Math.Min(pos, 60));
                         pos = htmlpart.IndexOf("<input id=\"");
                         htmlpart = htmlpart.Substring(pos + 11);
                         pos = htmlpart.IndexOf("\"");
@@ -116,7 +119,9 @@ namespace ppw
                         UserNameId = htmlpart;
 
                         pos = html.IndexOf("data-id=\"12\"");
-                        htmlpart = html.Substring(pos - 60, 60);
+                        if (pos < 0)
+                            return;
+                        htmlpart = html.Substring(Math.Max(pos - 60, 0), Math.Min(pos, 60));
                         pos = htmlpart.IndexOf("<input id=\"");
                         htmlpart = htmlpart.Substring(pos + 11);
                         pos = htmlpart.IndexOf("\"");
@@ -182,7 +187,7 @@ namespace ppw
 
                 if (!string.IsNullOrEmpty(Password) && !string.IsNullOrEmpty(Username))
                 {
-                    SendKeys.Send(Password);
+                    SendKeys.Send(Regex.Replace(Password, "[+^%~(){}[\\]]", "{$0}"));
                     SendKeys.Send("{ENTER}");
                 }
             }));
@@ -336,15 +341,16 @@ namespace ppw
         public void LogVersion()
         {
             var myuri = ReadSettingString("UPDATEURL") + "kontroll.php?";
-            myuri = myuri + URL + "&CMP=" + CMP + "&USER=" + Username + "&PL=" + PL + "&LANG=" + LANG;
+            myuri = myuri + WebUtility.UrlEncode(URL) + "&CMP=" + WebUtility.UrlEncode(CMP) + "&USER=" + WebUtility.UrlEncode(Username) + "&PL=" + WebUtility.UrlEncode(PL) + "&LANG=" + WebUtility.UrlEncode(LANG);
             var identity = WindowsIdentity.GetCurrent();
             var username = identity.Name;
-            myuri = myuri + "&username=" + username;
+            myuri = myuri + "&username=" + WebUtility.UrlEncode(username);
             var uversion = Environment.OSVersion.Version;
 
             try
             {
-                using (var reader = new StreamReader(new WebClient().OpenRead(myuri)))
+                using (var client = new WebClient())
+                using (var reader = new StreamReader(client.OpenRead(myuri)))
                     reader.ReadToEnd();
             } catch
             {

@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml.Serialization;
 namespace ppw
 {
@@ -61,12 +64,23 @@ namespace ppw
             }
         }
 
+        // Kept encrypted for the current user; a password saved in plain text before is read as it is.
         public static string Password
         {
-            get { return settings.Password; }
+            get
+            {
+                try
+                {
+                    return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(settings.Password), null, DataProtectionScope.CurrentUser));
+                }
+                catch
+                {
+                    return settings.Password;
+                }
+            }
             set
             {
-                settings.Password = value;
+                settings.Password = value == null ? null : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser));
             }
         }
 

@@ -14,7 +14,7 @@ namespace ppw
 
         public static Version LoadContent()
         {
-            WebClient client = new WebClient();
+            using (WebClient client = new WebClient())
             using (var xstream = client.OpenRead(System.Configuration.ConfigurationManager.AppSettings["UPDATEURL"] + "version.xml"))
             {
                 var xr = new StreamReader(xstream);

@@ -71,6 +71,7 @@ namespace ppw.Tests
                 Assert.Equal(Site + "login?CMP=C1&USER=anna&PL=P0&LANG=SV&START=orders", browser.Address);
                 browser.Load(Site + "start");
                 Assert.True(Pump(() => !icon.Visible));
+                Assert.False(Pump(() => Application.OpenForms.Count > 1, 1));
                 browser.Load(Site + "login");
                 Assert.True(Pump(() => icon.Visible));
             }, "cmp=C1", "lang=SV");
@@ -148,6 +149,8 @@ namespace ppw.Tests
                     Assert.Equal(address, browser.Address);
                     ChangeSettings(form, DialogResult.OK);
                     Assert.Contains("<Username>bert</Username>", File.ReadAllText(SettingsFile));
+                    Assert.DoesNotContain("secret", File.ReadAllText(SettingsFile));
+                    Assert.Equal("secret", Settings.Password);
                     Assert.True(Pump(() => browser.Address == Site + "login2?CMP=C0&USER=bert&PL=P0&LANG=EN&START=orders"));
                 });
             }
@@ -208,7 +211,7 @@ namespace ppw.Tests
             {
                 Assert.True(Pump(() => Requested("/kontroll.php") && Requested("/version.xml")));
                 Pump(() => false, 1);
-                Assert.Contains("/kontroll.php?" + Site + "login&CMP=C0&USER=anna&PL=P1&LANG=EN&username=" + Environment.UserName, server.Requests);
+                Assert.Contains("/kontroll.php?" + Uri.EscapeDataString(Site) + "login&CMP=C0&USER=anna&PL=P1&LANG=EN&username=" + Environment.UserName, server.Requests);
                 Assert.False(Requested("/files/"));
             }, "pl=P1");
         }

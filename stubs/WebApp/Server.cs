@@ -1,10 +1,10 @@
 // Stand-in for the company web application and its update server, which can't be had here.
 // Usage: WebApp.exe PORT NUMBER LINK FILES
-//   /login...     the web app's login page; each page has the form fields that ppw looks for
+//   /login...     the web app's login page, with the form fields that ppw looks for
 //   /version.xml  the update server's newest version: NUMBER (yymmdd) and LINK to its installer
 //   /kontroll.php the usage report: each query is printed
 //   /files/NAME   the file NAME from the folder FILES, sent as an attachment
-//   anything else a page of the web app that is not the login page
+//   anything else a page of the web app that is not the login page, without those fields
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,10 +45,10 @@ namespace WebApp
                 var path = context.Request.Url.AbsolutePath;
                 lock (Requests)
                     Requests.Add(context.Request.RawUrl);
-                var html = "<html><head><title>" + (path.StartsWith("/login") ? "Login" : "Start") + "</title></head><body><form>\n"
+                var html = path.StartsWith("/login") ? "<html><head><title>Login</title></head><body><form>\n"
                     + "<label>User</label> <input id=\"usr11\" type=\"text\" data-id=\"11\"><br>\n"
                     + "<label>Password</label> <input id=\"pwd12\" type=\"password\" data-id=\"12\"><br>\n"
-                    + "</form></body></html>";
+                    + "</form></body></html>" : "<html><head><title>Start</title></head><body>Start</body></html>";
                 byte[] body = null;
                 if (path == "/version.xml")
                     html = "<Version><Number>" + Number + "</Number><Link>" + Link + "</Link></Version>";
