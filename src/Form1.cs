@@ -163,7 +163,6 @@ namespace ppw
         {
             if (LoginCount > 2)
                 return;
-            var userName = UserNameId;
             IFrame frame = chromiumWebBrowser1.GetMainFrame();
             var javascript = "document.getElementById(\"" + PasswordId + "\").focus();";
             frame.EvaluateScriptAsync(javascript);
@@ -304,7 +303,6 @@ namespace ppw
 
         private void Client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            WebClient client = (WebClient)sender;
             if (e.Cancelled || e.Error != null)
             {
                 if (File.Exists(targetPath))
@@ -345,7 +343,6 @@ namespace ppw
             var identity = WindowsIdentity.GetCurrent();
             var username = identity.Name;
             myuri = myuri + "&username=" + WebUtility.UrlEncode(username);
-            var uversion = Environment.OSVersion.Version;
 
             try
             {

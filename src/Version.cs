@@ -17,7 +17,6 @@ namespace ppw
             using (WebClient client = new WebClient())
             using (var xstream = client.OpenRead(System.Configuration.ConfigurationManager.AppSettings["UPDATEURL"] + "version.xml"))
             {
-                var xr = new StreamReader(xstream);
                 return (Version)versionSerializer.Deserialize(xstream);
             }
         }
