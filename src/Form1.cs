@@ -81,7 +81,6 @@ namespace ppw
                 {
                     Start = arg.Substring(6);
                 }
-                ;
 
             }
             chromiumWebBrowser1.Load(BuildUrl());
@@ -261,7 +260,7 @@ namespace ppw
         void ShowVersion()
         {
             var bNew = false;
-            var ver = Version.LoadContent(); ;
+            var ver = Version.LoadContent();
             var ver1 = Assembly.GetExecutingAssembly().GetName().Version;
             var xparts = ver1.ToString().Split('.');
             var myver = (xparts[0].PadLeft(2, '0') +
