@@ -192,7 +192,7 @@ namespace ppw
             tmrUserName.Enabled = false;
         }
 
-        readonly System.Configuration.AppSettingsReader assAppSettingsReader = new System.Configuration.AppSettingsReader();
+        readonly System.Configuration.AppSettingsReader appSettingsReader = new System.Configuration.AppSettingsReader();
         string targetPath = string.Empty;
 
         private string ReadSettingString(string key)
@@ -200,7 +200,7 @@ namespace ppw
             string result = string.Empty;
             try
             {
-                result = (string)(assAppSettingsReader.GetValue(key, typeof(string)));
+                result = (string)(appSettingsReader.GetValue(key, typeof(string)));
             }
             catch (Exception ex)
             {
